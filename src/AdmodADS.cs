@@ -42,6 +42,7 @@ public class AdmodADS : MonoBehaviour {
     }
     public void ShowBaner()
     {
+        bannerView.Show();
     }
     public void Hidebaner()
     {

@@ -43,12 +43,11 @@ public class CameraFllow : MonoBehaviour {
         if (shakeamount > 0)
         {
             Vector3 CameraPos = mainCamera.transform.position;
-            // Uniform in [-amt, amt], so amt 0.1 gives -0.1 to 0.1. It replaces x and y instead of
-            // adding to them.
+            // Uniform in [-amt, amt], so amt 0.1 gives -0.1 to 0.1.
             float offsetX = Random.value * shakeamount * 2 - shakeamount;
             float offsetY = Random.value * shakeamount * 2 - shakeamount;
-            CameraPos.x = offsetX;
-            CameraPos.y = offsetY;
+            CameraPos.x += offsetX;
+            CameraPos.y += offsetY;
             mainCamera.transform.position = CameraPos;
         }
     }

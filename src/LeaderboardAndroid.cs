@@ -10,7 +10,7 @@ public class LeaderboardAndroid : MonoBehaviour
         Show_LeaderBoard_SignIn(false);
     }
     /// <summary>
-    /// Submits "scoreMax" only when connected. Otherwise it just starts connecting, so the score
+    /// Submits "best" only when connected. Otherwise it just starts connecting, so the score
     /// and UI wait for a later call.
     /// </summary>
     public void Show_LeaderBoard_SignIn(bool show)
@@ -18,7 +18,7 @@ public class LeaderboardAndroid : MonoBehaviour
 
         if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED)
         {
-            GooglePlayManager.Instance.SubmitScoreById(idLeaderboard, PlayerPrefs.GetInt("scoreMax"));
+            GooglePlayManager.Instance.SubmitScoreById(idLeaderboard, PlayerPrefs.GetInt("best"));
             if (show)
                 GooglePlayManager.Instance.ShowLeaderBoardsUI();
         }
