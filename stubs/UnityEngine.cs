@@ -86,6 +86,11 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             var c = new T();
@@ -268,7 +273,8 @@ namespace UnityEngine
                 AddTree(all, t.GetChild(i));
         }
 
-        // Runs frames for the given span at Step each; a scene still loading is woken first.
+        // Runs frames for the given span at Step each. A scene still loading is woken first, and
+        // scripts that have become active start, as they would before the next frame's input.
         public static void Run(float seconds)
         {
             if (loading)
@@ -276,8 +282,8 @@ namespace UnityEngine
                 loading = false;
                 foreach (var go in roots.ToList())
                     Enable(go);
-                StartScripts();
             }
+            StartScripts();
             for (int n = (int)Math.Round(seconds / Step); n > 0; n--)
             {
                 Time.frameCount++;
