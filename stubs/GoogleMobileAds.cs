@@ -50,11 +50,36 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    // Each interstitial shows once.
-    public class InterstitialAd
+    // What the full-screen ads share: an ad loads when its unit id is not empty and shows once.
+    public class FullScreenAd
+    {
+        string unitId;
+        bool loaded;
+
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
+
+        protected void Load(string adUnitId)
+        {
+            unitId = adUnitId;
+            loaded = !string.IsNullOrEmpty(unitId);
+        }
+
+        protected bool Shown(string kind)
+        {
+            if (!loaded)
+                return false;
+            loaded = false;
+            Console.WriteLine("ad: " + kind + " " + unitId + " shown");
+            return true;
+        }
+    }
+
+    public class InterstitialAd : FullScreenAd
     {
         readonly string unitId;
-        bool loaded;
 
         public InterstitialAd(string adUnitId)
         {
@@ -63,49 +88,30 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = !string.IsNullOrEmpty(unitId);
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
+            Load(unitId);
         }
 
         public void Show()
         {
-            if (!loaded)
-                return;
-            loaded = false;
-            Console.WriteLine("ad: interstitial " + unitId + " shown");
+            Shown("interstitial");
         }
     }
 
     // Watching the video to its end rewards the player; then another must be loaded.
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : FullScreenAd
     {
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
         public event EventHandler<Reward> OnAdRewarded;
-        string unitId;
-        bool loaded;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            unitId = adUnitId;
-            loaded = !string.IsNullOrEmpty(unitId);
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
+            Load(adUnitId);
         }
 
         public void Show()
         {
-            if (!loaded)
-                return;
-            loaded = false;
-            Console.WriteLine("ad: rewarded video " + unitId + " shown");
-            OnAdRewarded?.Invoke(this, new Reward());
+            if (Shown("rewarded video"))
+                OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 }

@@ -140,11 +140,7 @@ namespace UnityEngine
         readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value); }
-        }
+        public Transform parent { get { return parentTransform; } }
         public int childCount { get { return children.Count; } }
 
         // Keeps the world position, as Unity does.
