@@ -1,6 +1,5 @@
 // The game's scene, built in code as Unity would load it from the editor: objects with their tags,
 // scripts and the public fields set in the Inspector. Each object's name is unique.
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
