@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Recycles obstacles and background towers: active pieces go back to their pools on reset and are
-/// taken out when placed ahead of the player.
+/// taken out when placed ahead of the player. A pool that runs empty takes back its piece that lies
+/// furthest behind.
 /// </summary>
 public class ManagerMap : MonoBehaviour
 {
@@ -284,16 +285,18 @@ public class ManagerMap : MonoBehaviour
         positionmap.position = new Vector3(positionmap.position.x + 40.3f, positionnext.position.y);
         if (ManagerScore.intance.scorecount > 800)
         {
+            TakeBack(ObstanceH, SumObstance, "H");
             index = Random.Range(0, ObstanceH.Count);
             ObstanceH[index].gameObject.SetActive(true);
             ObstanceH[index].gameObject.transform.position = positionnext.position;
-            // The placed piece leaves its pool, so an empty pool makes the next pick from it fail
-            // until a reset refills it.
+            // The placed piece leaves its pool; an empty pool has first taken back its piece that lies
+            // furthest behind.
             ObstanceH.Remove(ObstanceH[index]);
 
         }
         else if (ManagerScore.intance.scorecount > 400)
         {
+            TakeBack(ObstanceM, SumObstance, "M");
             index = Random.Range(0, ObstanceM.Count);
             ObstanceM[index].gameObject.SetActive(true);
             ObstanceM[index].gameObject.transform.position = positionnext.position;
@@ -302,6 +305,7 @@ public class ManagerMap : MonoBehaviour
         }
         else
         {
+            TakeBack(Obstance, SumObstance, "G");
             index = Random.Range(0, Obstance.Count);
             Obstance[index].gameObject.SetActive(true);
             Obstance[index].gameObject.transform.position = positionnext.position;
@@ -318,6 +322,7 @@ public class ManagerMap : MonoBehaviour
         {
             if (ManagerBack.instance.ChangerBack[0].gameObject.tag== "back1")
             {
+                TakeBack(BackTower1, SumBack, "M");
                 indexT = Random.Range(0, BackTower1.Count);
                 BackTower1[indexT].gameObject.SetActive(true);
                 BackTower1[indexT].gameObject.transform.position = positionmap.position;
@@ -337,6 +342,7 @@ public class ManagerMap : MonoBehaviour
             }
             else if (ManagerBack.instance.ChangerBack[0].gameObject.tag == "back2")
             {
+                TakeBack(BackTower2, SumBack, "H");
                 indexT = Random.Range(0, BackTower2.Count);
                 BackTower2[indexT].gameObject.SetActive(true);
                 BackTower2[indexT].gameObject.transform.position = positionmap.position;
@@ -351,6 +357,7 @@ public class ManagerMap : MonoBehaviour
             }
             else if (ManagerBack.instance.ChangerBack[0].gameObject.tag == "back3")
             {
+                TakeBack(BackTower3, SumBack, "B");
                 indexT = Random.Range(0, BackTower3.Count);
                 BackTower3[indexT].gameObject.SetActive(true);
                 BackTower3[indexT].gameObject.transform.position = positionmap.position;
@@ -365,6 +372,7 @@ public class ManagerMap : MonoBehaviour
             }
             else if (ManagerBack.instance.ChangerBack[0].gameObject.tag == "back4")
             {
+                TakeBack(BackTower4, SumBack, "F");
                 indexT = Random.Range(0, BackTower4.Count);
                 BackTower4[indexT].gameObject.SetActive(true);
                 BackTower4[indexT].gameObject.transform.position = positionmap.position;
@@ -379,6 +387,7 @@ public class ManagerMap : MonoBehaviour
             }
             else if (ManagerBack.instance.ChangerBack[0].gameObject.tag == "back5")
             {
+                TakeBack(BackTower5, SumBack, "N");
                 indexT = Random.Range(0, BackTower5.Count);
                 BackTower5[indexT].gameObject.SetActive(true);
                 BackTower5[indexT].gameObject.transform.position = positionmap.position;
@@ -394,5 +403,30 @@ public class ManagerMap : MonoBehaviour
             }
         } 
    
+    }
+
+    /// <summary>
+    /// When the pool is empty, puts back the shown piece whose name starts with that letter and that
+    /// lies furthest behind, so a long run goes on placing pieces.
+    /// </summary>
+    void TakeBack(List<GameObject> pool, List<GameObject> sum, string letter)
+    {
+        if (pool.Count > 0)
+        {
+            return;
+        }
+        GameObject behind = null;
+        for (int i = 0; i < sum.Count; i++)
+        {
+            if (sum[i].gameObject.activeInHierarchy && sum[i].gameObject.name.Remove(1) == letter
+                && (behind == null || sum[i].transform.position.x < behind.transform.position.x))
+            {
+                behind = sum[i].gameObject;
+            }
+        }
+        if (behind != null)
+        {
+            pool.Add(behind);
+        }
     }
 }

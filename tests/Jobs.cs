@@ -61,7 +61,11 @@ public class Jobs : GameTest
         var medium = Single("M1", "M2");
         Assert.Equal(80.6f, Find(medium).transform.position.x, 2);
         Do("set ManagerScore scorecount 801", "touch " + medium + "Load");
-        Single("H1", "H2");
+        var hard = Single("H1", "H2");
+        // Two more easy pieces: the second finds the pool empty and takes back the one furthest behind.
+        Do("set ManagerScore scorecount 0", "touch " + hard + "Load", "touch " + (easy == "G1" ? "G2" : "G1") + "Load");
+        Assert.Equal(201.5f, Find(easy).transform.position.x, 2);
+        Assert.Equal(201.5f, System.Math.Max(Find("MTower1").transform.position.x, Find("MTower2").transform.position.x), 2);
     }
 
     [Fact]
