@@ -65,6 +65,8 @@ public class ManagerBack : MonoBehaviour
             ChangerBack[i].gameObject.GetComponent<SpriteRenderer>().sortingOrder = 1;
             Backs.Add(ChangerBack[i]);
             ChangerBack.Remove(ChangerBack[i].gameObject);
+            // The next entry has moved into place i.
+            i--;
         }
         Backs[index].gameObject.GetComponent<SpriteRenderer>().sortingOrder = 1;
         ChangerBack.Add(Backs[index]);
