@@ -48,6 +48,7 @@ public class Player : MonoBehaviour {
     {
         transform.position = positionStart;
         UpPlayerGame();
+        CameraFllow.Instance.iscamera = false;
         isrun = false;
     }
 

@@ -125,6 +125,10 @@ public class Jobs : GameTest
         Assert.False(Shown("PanelPlay"));
         Assert.True(Shown("GStart"));
         Assert.Equal(0f, Find("Player").transform.position.x);
+        // Home after a death: the next run has the camera following again.
+        PlayAndDie("1");
+        Do("click ManagerMap ComtinueGameMenu", "click Player ButtonPlayGame", "wait 1");
+        Assert.Equal(8f, Find("CameraRig").transform.position.x, 2);
     }
 
     [Fact]
