@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Alledor.MiniJSONlordavio;
+using MiniJSON;
 using Facebook.Unity;
 using GoogleMobileAds.Api;
 

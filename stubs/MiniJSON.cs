@@ -1,11 +1,11 @@
-// Stand-in for the MiniJSON parser the scripts import (Alledor.MiniJSONlordavio): hands the parsing
-// on to System.Text.Json and gives plain values: Dictionary<string, object>, List<object>, string,
-// long or double, bool or null. Text that is not JSON gives null.
+// Stand-in for the MiniJSON parser the scripts import: hands the parsing on to System.Text.Json
+// and gives plain values: Dictionary<string, object>, List<object>, string, long or double, bool or
+// null. Text that is not JSON gives null.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 
-namespace Alledor.MiniJSONlordavio
+namespace MiniJSON
 {
     public static class Json
     {
