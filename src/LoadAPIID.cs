@@ -50,15 +50,15 @@ public class LoadAPIID : MonoBehaviour
             // "setting" {countdie, scoredie}. A missing key or a non-numeric setting throws, and
             // Init is never reached.
             var dict = Json.Deserialize(checkStr) as Dictionary<string, object>;
-            var _data1 = (Dictionary<string, object>)dict[gameName];
-            var _data1_2 = (Dictionary<string, object>)_data1["admod"];
-            var _data2 = (Dictionary<string, object>)_data1_2["id"];
-            var _data3 = (Dictionary<string, object>)_data1_2["setting"];
-            ManagerScore.intance.countadmob= int.Parse(_data3["countdie"].ToString());
-            ManagerScore.intance.scoreadmob = int.Parse(_data3["scoredie"].ToString());
+            var game = (Dictionary<string, object>)dict[gameName];
+            var admob = (Dictionary<string, object>)game["admod"];
+            var ids = (Dictionary<string, object>)admob["id"];
+            var settings = (Dictionary<string, object>)admob["setting"];
+            ManagerScore.intance.countadmob= int.Parse(settings["countdie"].ToString());
+            ManagerScore.intance.scoreadmob = int.Parse(settings["scoredie"].ToString());
             // BanerVideo must be set before Init, because Init loads the rewarded video with it.
-            AdmodADS.instance.BanerVideo=_data2["bannervideo"].ToString();
-            AdmodADS.instance.Init(_data2["banner"].ToString(), _data2["fullbanner"].ToString());
+            AdmodADS.instance.BanerVideo=ids["bannervideo"].ToString();
+            AdmodADS.instance.Init(ids["banner"].ToString(), ids["fullbanner"].ToString());
         }
     }
 }
