@@ -23,7 +23,7 @@ public class ManagerMap : MonoBehaviour
 
     private string backxuly;
     private string xuly;
-    private int ss=1;
+    private int lastBack=1;
     private int back1 = 1, back2 = 2, back3=3, back4 = 4, back5=5;
     private int index;
     private int indexT;
@@ -54,7 +54,7 @@ public class ManagerMap : MonoBehaviour
     /// </summary>
     public void ComtinueGamePlay()
     {
-        ss = 1;
+        lastBack = back1;
         playerPoCurrent.gameObject.SetActive(true);
         Player.Instance.SetStart();
         positionMap.position = new Vector3(0, -0.3f, 0);
@@ -133,7 +133,7 @@ public class ManagerMap : MonoBehaviour
     /// </summary>
     public void ComtinueGameMenu()
     {
-        ss = 1;
+        lastBack = back1;
         playerPoCurrent.gameObject.SetActive(true);
         Player.Instance.SetMenu();
         positionMap.position = Vector3.zero;
@@ -202,7 +202,7 @@ public class ManagerMap : MonoBehaviour
     }
     public void ComtinueGameWhenPause()
     {
-        ss = 1;
+        lastBack = back1;
         // Restores normal time first, since the pause is undone here before the menu state is set.
         Time.timeScale = 1;
         playerPoCurrent.gameObject.SetActive(true);
@@ -327,17 +327,17 @@ public class ManagerMap : MonoBehaviour
                 BackTower1[indexT].gameObject.SetActive(true);
                 BackTower1[indexT].gameObject.transform.position = positionmap.position;
                 BackTower1.Remove(BackTower1[indexT]);
-                // iscongtroi is cleared first, so the gate moves only when ss shows the background
-                // type has changed since the last tower.
+                // iscongtroi is cleared first, so the gate moves only when lastBack shows the
+                // background type has changed since the last tower.
                 iscongtroi = false;
-                if (iscongtroi == false && ss != back1)
+                if (iscongtroi == false && lastBack != back1)
                 {
                     iscongtroi = true;
                     Congtroi.transform.position = positionmap.position;
                 }
-                // ss records the last background type; resets set it to 1, so the first tower of
-                // type 1 after a reset does not move the gate.
-                ss = back1;
+                // lastBack records the last background type; resets set it to back1, so the first
+                // tower of type 1 after a reset does not move the gate.
+                lastBack = back1;
 
             }
             else if (ManagerBack.instance.ChangerBack[0].gameObject.tag == "back2")
@@ -348,12 +348,12 @@ public class ManagerMap : MonoBehaviour
                 BackTower2[indexT].gameObject.transform.position = positionmap.position;
                 BackTower2.Remove(BackTower2[indexT]);
                 iscongtroi = false;
-                if (iscongtroi == false && ss != back2)
+                if (iscongtroi == false && lastBack != back2)
                 {
                     iscongtroi = true;
                     Congtroi.transform.position = positionmap.position;
                 }
-                ss = back2;
+                lastBack = back2;
             }
             else if (ManagerBack.instance.ChangerBack[0].gameObject.tag == "back3")
             {
@@ -363,12 +363,12 @@ public class ManagerMap : MonoBehaviour
                 BackTower3[indexT].gameObject.transform.position = positionmap.position;
                 BackTower3.Remove(BackTower3[indexT]);
                 iscongtroi = false;
-                if (iscongtroi == false && ss != back3)
+                if (iscongtroi == false && lastBack != back3)
                 {
                     iscongtroi = true;
                     Congtroi.transform.position = positionmap.position;
                 }
-                ss = back3;
+                lastBack = back3;
             }
             else if (ManagerBack.instance.ChangerBack[0].gameObject.tag == "back4")
             {
@@ -378,12 +378,12 @@ public class ManagerMap : MonoBehaviour
                 BackTower4[indexT].gameObject.transform.position = positionmap.position;
                 BackTower4.Remove(BackTower4[indexT]);
                 iscongtroi = false;
-                if (iscongtroi == false && ss != back4)
+                if (iscongtroi == false && lastBack != back4)
                 {
                     iscongtroi = true;
                     Congtroi.transform.position = positionmap.position;
                 }
-                ss = back4;
+                lastBack = back4;
             }
             else if (ManagerBack.instance.ChangerBack[0].gameObject.tag == "back5")
             {
@@ -393,12 +393,12 @@ public class ManagerMap : MonoBehaviour
                 BackTower5[indexT].gameObject.transform.position = positionmap.position;
                 BackTower5.Remove(BackTower5[indexT]);
                 iscongtroi = false;
-                if (iscongtroi == false&& ss!=back5)
+                if (iscongtroi == false&& lastBack!=back5)
                 {
                     iscongtroi = true;
                     Congtroi.transform.position = positionmap.position;
                 }
-                ss = back5;
+                lastBack = back5;
 
             }
         } 
