@@ -53,8 +53,6 @@ public class LeaderboardController : MonoBehaviour
             showLeaderBoardsUI();
         }
     }
-    static Action<bool> bo;
-    
 
     /// <summary>
     /// A request to google.com is used as the connectivity probe. Any error counts as offline.
