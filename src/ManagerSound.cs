@@ -19,7 +19,7 @@ public class ManagerSound : MonoBehaviour
 
     public GameObject IgOn;
     public GameObject IgOff;
-    private bool isturnon;
+    private bool ismuted;
     // Use this for initialization
     private void Awake()
     {
@@ -30,18 +30,18 @@ public class ManagerSound : MonoBehaviour
             PlayerPrefs.SetInt("sound", 0);
             PlayerPrefs.Save();
         }
-        // musicstop and isturnon always hold the same value; both are true when muted.
+        // musicstop and ismuted always hold the same value; both are true when muted.
         if (PlayerPrefs.GetInt("sound") == 0)
         {
             musicstop = false;
-            isturnon = false;
+            ismuted = false;
             IgOn.SetActive(true);
             IgOff.SetActive(false);
         }
         else
         {
             musicstop = true;
-            isturnon = true;
+            ismuted = true;
             IgOn.SetActive(false);
             IgOff.SetActive(true);
         }
@@ -52,14 +52,14 @@ public class ManagerSound : MonoBehaviour
     /// </summary>
     public void OffSound()
     {
-        if (isturnon)
+        if (ismuted)
         {
             IgOn.SetActive(true);
             IgOff.SetActive(false);
             musicstop = false;
             PlayerPrefs.SetInt("sound", 0);
             PlayerPrefs.Save();
-            isturnon = false;
+            ismuted = false;
             Menu.Play();
         }
         else
@@ -69,7 +69,7 @@ public class ManagerSound : MonoBehaviour
             musicstop = true;
             PlayerPrefs.SetInt("sound", 1);
             PlayerPrefs.Save();
-            isturnon = true;
+            ismuted = true;
             Menu.Stop();
         }
     }
